@@ -53,7 +53,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration.ServiceData
 
             internal TableOccupationWarSeason Get(DateTime dateTime)
             {
-                return this.datasBySeason.LastOrDefault(target => dateTime <= target.endDatetime);
+                return this.datasBySeason.FirstOrDefault(target => dateTime <= target.endDatetime);
             }
 
             internal TableOccupationWarSeason GetByIndex(int index)

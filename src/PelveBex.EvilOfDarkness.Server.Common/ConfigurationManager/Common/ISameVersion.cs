@@ -1,0 +1,7 @@
+namespace PelveBex.EvilOfDarkness.Server.Configuration.Common
+{
+	public interface ISameVersion
+	{
+		bool IsSameVersion(long version);
+	}
+}
