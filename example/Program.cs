@@ -32,3 +32,10 @@ var date = new DateTime(2026, 12, 10);
 var season = manager.OccupationWarSeasons.Get(eOccupationWarMode.Normal, date);
 Console.WriteLine("occupation war season on " + date.ToString("yyyy-MM-dd") + ": " + season.seasonNumber
 	+ " (next: " + manager.OccupationWarSeasons.GetNext(eOccupationWarMode.Normal, date).seasonNumber + ")");
+
+GameDatascriptManager.Instance.Initialize();
+var stages = GameDatascriptManager.Instance.GetTable<WestAreaStageTable>();
+var stage = stages.First;
+Console.WriteLine("west-area stage " + stage.generalTypeCode + " (act " + stage.actNumber + "), next " + stages.Next(stage.generalTypeCode).generalTypeCode);
+foreach (var reward in GameDatascriptManager.Instance.GetTable<WestAreaStageRewardTable>().Get(stage.generalTypeCode, eCharacterClass.Berserker))
+	Console.WriteLine("  Berserker reward " + reward.rewardGeneralCode);

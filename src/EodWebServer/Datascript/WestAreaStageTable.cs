@@ -4,10 +4,8 @@ using System.Diagnostics;
 using System.Linq;
 
 using PelveBex;
-using PelveBex.Protobuf;
 using PelveBex.EvilOfDarkness.Database;
 using PelveBex.EvilOfDarkness.Database.Configuration;
-using PelveBex.EvilOfDarkness.Protobuf.Configuration;
 using PelveBex.EvilOfDarkness.Define;
 
 namespace PelveBex.EvilOfDarkness.Server.Configuration

@@ -8,3 +8,5 @@ CREATE TABLE TableOccupationWarServer (serverId INTEGER);
 CREATE TABLE TablePartyServer (serverId INTEGER);
 CREATE TABLE TableRankingServer (serverId INTEGER);
 CREATE TABLE DataDefaultValue (generalTypeCode INTEGER);
+CREATE TABLE DataWestAreaStage (generalTypeCode INTEGER, actNumber INTEGER, stageNumberInAct INTEGER, previousStageCode INTEGER, nextStageCode INTEGER);
+CREATE TABLE DataWestAreaStageReward (stageGeneralCode INTEGER, requiredClass TEXT, rewardGeneralCode INTEGER);

@@ -18,5 +18,7 @@ namespace PelveBex.EvilOfDarkness.Database.Configuration
 		}
 
 		public IList<DataDefaultValue> GetDataDefaultValues() { return this.configurationDao.Select<DataDefaultValue>(); }
+		public IList<DataWestAreaStage> WestAreaStageTables { get { return this.configurationDao.Select<DataWestAreaStage>(); } }
+		public IList<DataWestAreaStageReward> WestAreaStageRewardTables { get { return this.configurationDao.Select<DataWestAreaStageReward>(); } }
 	}
 }

@@ -90,6 +90,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 				if (!this.updaters.ContainsKey(service.KeyName))
 				{
 					this.updaters.Add(service.KeyName, service);
+					service.Update(0);
 				}
 			}
 		}

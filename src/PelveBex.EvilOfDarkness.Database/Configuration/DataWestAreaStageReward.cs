@@ -1,0 +1,9 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataWestAreaStageReward
+	{
+		public int stageGeneralCode;
+		public string requiredClass;
+		public int rewardGeneralCode;
+	}
+}

@@ -1,0 +1,7 @@
+namespace PelveBex.EvilOfDarkness
+{
+	public enum eResultCode
+	{
+		Result_Fail = 1,
+	}
+}
