@@ -20,5 +20,24 @@ namespace PelveBex.EvilOfDarkness.Database.Configuration
 		public IList<DataDefaultValue> GetDataDefaultValues() { return this.configurationDao.Select<DataDefaultValue>(); }
 		public IList<DataWestAreaStage> WestAreaStageTables { get { return this.configurationDao.Select<DataWestAreaStage>(); } }
 		public IList<DataWestAreaStageReward> WestAreaStageRewardTables { get { return this.configurationDao.Select<DataWestAreaStageReward>(); } }
+		public IList<DataStage> GetDataStages() { return this.configurationDao.Select<DataStage>(); }
+		public IList<DataStoryCutscene> GetDataStoryCutScenes() { return this.configurationDao.Select<DataStoryCutscene>(); }
+		public IList<DataTown> GetDataTowns() { return this.configurationDao.Select<DataTown>(); }
+		public IList<DataTranscendentGuardianStoneReward> GetDataTranscendentGuardianStoneRewards() { return this.configurationDao.Select<DataTranscendentGuardianStoneReward>(); }
+		public IList<DataTranscendentStageReward> GetDataTranscendentStagerewards() { return this.configurationDao.Select<DataTranscendentStageReward>(); }
+		public IList<DataTranscendentStage> GetDataTranscendentStages() { return this.configurationDao.Select<DataTranscendentStage>(); }
+		public IList<DataTutorialData> GetDataTutorialDatas() { return this.configurationDao.Select<DataTutorialData>(); }
+		public IList<DataWeeklyStageReward> GetDataWeeklyStageRewards() { return this.configurationDao.Select<DataWeeklyStageReward>(); }
+		public IList<DataWeeklyStage> GetDataWeeklyStages() { return this.configurationDao.Select<DataWeeklyStage>(); }
+		public IList<DataEliteStage> GetDataEliteStages() { return this.configurationDao.Select<DataEliteStage>(); }
+		public IList<DataEliteStageReward> GetDataEliteStageRewards() { return this.configurationDao.Select<DataEliteStageReward>(); }
+		public IList<DataStageReward> GetDataStageRewards() { return this.configurationDao.Select<DataStageReward>(); }
+		public IList<DataRiftStageReward> GetDataRiftStageRewards() { return this.configurationDao.Select<DataRiftStageReward>(); }
+		public IList<DataGuardianRaidReward> GetDataGuardianRaidRewards() { return this.configurationDao.Select<DataGuardianRaidReward>(); }
+		public IList<DataRiftStage> GetDataRiftStages() { return this.configurationDao.Select<DataRiftStage>(); }
+		public IList<DataRiftStageRiftStoneReward> GetDataRiftStageRiftStoneRewards() { return this.configurationDao.Select<DataRiftStageRiftStoneReward>(); }
+		public IList<DataActRewardInfo> GetDataActRewardInfos() { return this.configurationDao.Select<DataActRewardInfo>(); }
+		public IList<DataActClearGradeReward> GetDataActClearGradeRewards() { return this.configurationDao.Select<DataActClearGradeReward>(); }
+		public IList<DataGuardianRaid> GetDataGuardianRaids() { return this.configurationDao.Select<DataGuardianRaid>(); }
 	}
 }

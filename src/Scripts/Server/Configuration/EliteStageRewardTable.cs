@@ -109,7 +109,9 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
         public Database.Configuration.DataEliteStageReward GetDataEliteStageReward(int rewardGeneralCode)
         {
-            return null;
+            Database.Configuration.DataEliteStageReward data;
+            return dataEliteStageRewardByBerserkerDic.TryGetValue(rewardGeneralCode, out data) || dataEliteStageRewardByDemonHunterDic.TryGetValue(rewardGeneralCode, out data)
+                || dataEliteStageRewardByArchonDic.TryGetValue(rewardGeneralCode, out data) || dataEliteStageRewardByKnightDic.TryGetValue(rewardGeneralCode, out data) ? data : null;
         }
         public void AddDataEliteStageReward(Database.Configuration.DataEliteStageReward dataEliteStageReward)
         {

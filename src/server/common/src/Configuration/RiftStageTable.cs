@@ -108,7 +108,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
                 datas.Add(data.generalTypeCode, data);
 
                 // Setup stage with grade in group data.
-                var group = GetGroup(data.grade);
+                var group = groups.TryGetValue(data.grade, out var found) ? found : null;
                 if (group == null)
                 {
                     group = new WaveGroup(data.grade);

@@ -4,7 +4,6 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 	using System.Linq;
 	using PelveBex.EvilOfDarkness.Database;
 	using PelveBex.EvilOfDarkness.Database.Configuration;
-	using PelveBex.EvilOfDarkness.Server.Database;
 
 
 	public sealed class StageRewardTable : GameDatascriptTable

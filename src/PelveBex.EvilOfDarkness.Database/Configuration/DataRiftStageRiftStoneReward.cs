@@ -1,0 +1,8 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataRiftStageRiftStoneReward
+	{
+		public int stageGeneralCode;
+		public int rewardGeneralCode;
+	}
+}

@@ -1,0 +1,8 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataTutorialData
+	{
+		public int generalTypeCode;
+		public int questType;
+	}
+}

@@ -1,0 +1,9 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataWeeklyStage
+	{
+		public int generalTypeCode;
+		public int dayOfWeek;
+		public int stageNumberInAct;
+	}
+}
