@@ -29,3 +29,18 @@ CREATE TABLE DataRiftStageRiftStoneReward (stageGeneralCode INTEGER, rewardGener
 CREATE TABLE DataActRewardInfo (actGeneralCode INTEGER, eStageType TEXT, actNo INTEGER);
 CREATE TABLE DataActClearGradeReward (actGeneralCode INTEGER, actNo INTEGER);
 CREATE TABLE DataGuardianRaid (generalTypeCode INTEGER);
+CREATE TABLE DataShopPackage (marketType INTEGER, productId TEXT, generalTypeCode INTEGER);
+CREATE TABLE DataShopLevelupPackage (marketType INTEGER, productId TEXT, generalTypeCode INTEGER, characterLv INTEGER);
+CREATE TABLE DataShopPremiumPackage (marketType INTEGER, productId TEXT, generalTypeCode INTEGER);
+CREATE TABLE DataShopEventPackage (productId TEXT, marketType INTEGER, generalTypeCode INTEGER);
+CREATE TABLE DataShopGacha (generalTypeCode INTEGER);
+CREATE TABLE DataShopGachaGradeGroup (gachaGradeGroupCode INTEGER);
+CREATE TABLE DataShopGachaItemGroup (requiredClass TEXT, gachaItemGroupCode INTEGER);
+CREATE TABLE DataShopGemCharge (productId TEXT, marketType INTEGER, generalTypeCode INTEGER);
+CREATE TABLE DataShopGoldExchange (generalTypeCode INTEGER);
+CREATE TABLE DataShopAdmissionBuy (generalTypeCode INTEGER);
+CREATE TABLE DataShopMileageExchnage (generalTypeCode INTEGER);
+CREATE TABLE DataShopGuild (generalTypeCode INTEGER);
+CREATE TABLE DataGuildShop (generalTypeCode INTEGER);
+CREATE TABLE DataGachaReward (generalTypeCode INTEGER, count INTEGER);
+CREATE TABLE DataServantPieceStoreProduct (productSlot INTEGER, generalTypeCode INTEGER, itemTypeCode INTEGER, dropRate INTEGER);

@@ -39,5 +39,20 @@ namespace PelveBex.EvilOfDarkness.Database.Configuration
 		public IList<DataActRewardInfo> GetDataActRewardInfos() { return this.configurationDao.Select<DataActRewardInfo>(); }
 		public IList<DataActClearGradeReward> GetDataActClearGradeRewards() { return this.configurationDao.Select<DataActClearGradeReward>(); }
 		public IList<DataGuardianRaid> GetDataGuardianRaids() { return this.configurationDao.Select<DataGuardianRaid>(); }
+		public IList<DataShopPackage> GetDataShopPackages() { return this.configurationDao.Select<DataShopPackage>(); }
+		public IList<DataShopLevelupPackage> GetDataShopLevelupPackages() { return this.configurationDao.Select<DataShopLevelupPackage>(); }
+		public IList<DataShopPremiumPackage> GetDataShopPremiumPackages() { return this.configurationDao.Select<DataShopPremiumPackage>(); }
+		public IList<DataShopEventPackage> GetDataShopEventPackages() { return this.configurationDao.Select<DataShopEventPackage>(); }
+		public IList<DataShopGacha> GetDataShopGachas() { return this.configurationDao.Select<DataShopGacha>(); }
+		public IList<DataShopGachaGradeGroup> GetDataShopGachaGradeGroups() { return this.configurationDao.Select<DataShopGachaGradeGroup>(); }
+		public IList<DataShopGachaItemGroup> GetDataShopGachaItemGroups() { return this.configurationDao.Select<DataShopGachaItemGroup>(); }
+		public IList<DataShopGemCharge> GetDataShopGemCharges() { return this.configurationDao.Select<DataShopGemCharge>(); }
+		public IList<DataShopGoldExchange> GetDataShopGoldExchanges() { return this.configurationDao.Select<DataShopGoldExchange>(); }
+		public IList<DataShopAdmissionBuy> GetDataShopAdmissionBuys() { return this.configurationDao.Select<DataShopAdmissionBuy>(); }
+		public IList<DataShopMileageExchnage> GetDataShopMileageExchanges() { return this.configurationDao.Select<DataShopMileageExchnage>(); }
+		public IList<DataShopGuild> GetDataShopGuilds() { return this.configurationDao.Select<DataShopGuild>(); }
+		public IList<DataGuildShop> GuildShopTable { get { return this.configurationDao.Select<DataGuildShop>(); } }
+		public IList<DataGachaReward> GetDataGachaRewards() { return this.configurationDao.Select<DataGachaReward>(); }
+		public IList<DataServantPieceStoreProduct> GetDataServantPieceStoreProducts() { return this.configurationDao.Select<DataServantPieceStoreProduct>(); }
 	}
 }

@@ -144,6 +144,8 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration {
 					break;
 				}
 			}
+
+			foreach(var market in markets.Values) market.SortByGrade();
 		}
 
 		Market GetMarket(eMarketType marketType) {

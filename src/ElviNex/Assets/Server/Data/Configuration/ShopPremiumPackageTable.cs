@@ -4,7 +4,6 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 	using System.Diagnostics;
 	using PelveBex.EvilOfDarkness.Database;
 	using PelveBex.EvilOfDarkness.Database.Configuration;
-	using PelveBex.EvilOfDarkness.Server.Database;
 
 	public sealed class ShopPremiumPackageTable : GameDatascriptTable
 	{
@@ -148,6 +147,8 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 					case eMarketType.OneStore:		datasForOneStore .Add( data.generalTypeCode, data );	break;
 				}
 			}
+
+			foreach( Market market in markets.Values ) market.SortByGrade();
 		}
 
 		private Market GetMarket( eMarketType marketType )

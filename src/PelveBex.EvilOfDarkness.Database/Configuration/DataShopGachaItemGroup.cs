@@ -1,0 +1,8 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataShopGachaItemGroup
+	{
+		public string requiredClass;
+		public int gachaItemGroupCode;
+	}
+}

@@ -1,0 +1,9 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataShopPackage
+	{
+		public int marketType;
+		public string productId;
+		public int generalTypeCode;
+	}
+}
