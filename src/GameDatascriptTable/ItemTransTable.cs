@@ -56,6 +56,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
             foreach (var item in tables)
             {
+                datas.Add(item.transGroupId, item);
             }
         }
 

@@ -54,5 +54,21 @@ namespace PelveBex.EvilOfDarkness.Database.Configuration
 		public IList<DataGuildShop> GuildShopTable { get { return this.configurationDao.Select<DataGuildShop>(); } }
 		public IList<DataGachaReward> GetDataGachaRewards() { return this.configurationDao.Select<DataGachaReward>(); }
 		public IList<DataServantPieceStoreProduct> GetDataServantPieceStoreProducts() { return this.configurationDao.Select<DataServantPieceStoreProduct>(); }
+		public IList<DataItem> GetDataItems() { return this.configurationDao.Select<DataItem>(); }
+		public IList<DataItemCombine> GetDataItemCombines() { return this.configurationDao.Select<DataItemCombine>(); }
+		public IList<DataItemDecompose> GetDataItemDecomposes() { return this.configurationDao.Select<DataItemDecompose>(); }
+		public IList<DataItemFusion> GetDataItemFusions() { return this.configurationDao.Select<DataItemFusion>(); }
+		public IList<DataItemSet> GetDataItemSets() { return this.configurationDao.Select<DataItemSet>(); }
+		public IList<DataItemTrans> GetDataItemTranses() { return this.configurationDao.Select<DataItemTrans>(); }
+		public IList<DataItemUpgrade> GetDataItemUpgrades() { return this.configurationDao.Select<DataItemUpgrade>(); }
+		public IList<DataItemNoxEnchant> ItemNoxEnchantTable { get { return this.configurationDao.Select<DataItemNoxEnchant>(); } }
+		public IList<DataInvenExtend> GetDataInvenExtends() { return this.configurationDao.Select<DataInvenExtend>(); }
+		public IList<DataCraftMaterial> GetDataCraftMaterials() { return this.configurationDao.Select<DataCraftMaterial>(); }
+		public IList<DataCraftItem> GetDataCraftItems() { return this.configurationDao.Select<DataCraftItem>(); }
+		public IList<DataConsumeItem> GetDataConsumeItems() { return this.configurationDao.Select<DataConsumeItem>(); }
+		public IList<DataConsumeMap> GetDataConsumeMaps() { return this.configurationDao.Select<DataConsumeMap>(); }
+		public IList<DataAlchemyData> AlchemyDataTable { get { return this.configurationDao.Select<DataAlchemyData>(); } }
+		public IList<DataAlchemyMaterial> AlchemyMaterialTable { get { return this.configurationDao.Select<DataAlchemyMaterial>(); } }
+		public IList<DataAlchemyResultItemGroup> AlchemyResultItemGroupTable { get { return this.configurationDao.Select<DataAlchemyResultItemGroup>(); } }
 	}
 }

@@ -111,9 +111,9 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
                         if (!parseResult) return false;
                         
                         var isOk1 = characterClass == localCharacterClass;
-                        var isOk2 = characterClass == eCharacterClass.ALL;
+                        var isOk2 = localCharacterClass == eCharacterClass.ALL;
 
-                        return (isOk1 & isOk2);
+                        return (isOk1 | isOk2);
                     })
                     .ToArray();
             }

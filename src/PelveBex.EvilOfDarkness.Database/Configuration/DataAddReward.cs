@@ -1,0 +1,9 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataAddReward
+	{
+		public int groupType;
+		public string requiredClass;
+		public int dropRate;
+	}
+}

@@ -1,0 +1,9 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataAlchemyMaterial
+	{
+		public int alchemyMaterialGroupId;
+		public int materialItemTypeCode;
+		public int materialItemCount;
+	}
+}

@@ -1,0 +1,9 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataConsumeMap
+	{
+		public int stageTypeAbleGroupId;
+		public string stageTypeAbleGroup;
+		public int consumeCountLimit;
+	}
+}
