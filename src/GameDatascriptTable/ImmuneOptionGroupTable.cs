@@ -57,6 +57,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
             foreach (var item in tables)
             {
+                datas.Add(item.immuneOptionGroup, item);
             }
         }
 

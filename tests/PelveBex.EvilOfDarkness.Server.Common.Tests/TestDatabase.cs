@@ -30,7 +30,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration.Tests
 				foreach (object row in rows)
 				{
 					string[] columns = row.GetType().GetProperties().Select(property => property.Name).ToArray();
-					connection.Execute(string.Format("INSERT INTO {0} ({1}) VALUES (@{2})", table, string.Join(", ", columns), string.Join(", @", columns)), row);
+					connection.Execute(string.Format("INSERT INTO {0} (\"{1}\") VALUES (@{2})", table, string.Join("\", \"", columns), string.Join(", @", columns)), row);
 				}
 			}
 		}

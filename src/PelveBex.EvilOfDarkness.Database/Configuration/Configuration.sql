@@ -61,3 +61,17 @@ CREATE TABLE DataAlchemyData (alchemyId INTEGER, alchemyType TEXT, itemDivision 
 CREATE TABLE DataAlchemyMaterial (alchemyMaterialGroupId INTEGER, materialItemTypeCode INTEGER, materialItemCount INTEGER);
 CREATE TABLE DataAlchemyResultItemGroup (gachaItemGroupCode INTEGER, itemCode INTEGER, requiredClass TEXT);
 CREATE TABLE DataAddReward (groupType INTEGER, requiredClass TEXT, dropRate INTEGER);
+CREATE TABLE DataOptionAttribute (optionAttributeId INTEGER);
+CREATE TABLE DataOptionBase (optionCode INTEGER);
+CREATE TABLE DataOptionGroup (optionGroupId INTEGER, optionAttributeId INTEGER);
+CREATE TABLE DataOptionItemRandom (optionRandomGroupId INTEGER, optionDivision INTEGER);
+CREATE TABLE DataOptionParameter (optionDivision INTEGER);
+CREATE TABLE DataFixedOptionGroup (fixedOptionGroupId INTEGER, optionDivision INTEGER);
+CREATE TABLE DataRandomOptionChange (optionRandomGroupId INTEGER);
+CREATE TABLE DataImmuneOptionGroup (immuneOptionGroup INTEGER);
+CREATE TABLE DataGuardianStoneImmuneOptGroup (immuneOptionGroup INTEGER);
+CREATE TABLE DataGuardianStoneRemoveOptionGroup (removeOptionGroup INTEGER);
+CREATE TABLE DataGuardianStone ("index" INTEGER);
+CREATE TABLE DataGdStoneUpgrade (generalTypeCode INTEGER, differenceStepMin INTEGER, differenceStepMax INTEGER);
+CREATE TABLE DataNeedsGStoneGroup (alchemyGStoneGroupId INTEGER, gStoneTypeCode INTEGER);
+CREATE TABLE DataCharacterGuardianLevel (guardianlevel INTEGER);

@@ -70,5 +70,19 @@ namespace PelveBex.EvilOfDarkness.Database.Configuration
 		public IList<DataAlchemyData> AlchemyDataTable { get { return this.configurationDao.Select<DataAlchemyData>(); } }
 		public IList<DataAlchemyMaterial> AlchemyMaterialTable { get { return this.configurationDao.Select<DataAlchemyMaterial>(); } }
 		public IList<DataAlchemyResultItemGroup> AlchemyResultItemGroupTable { get { return this.configurationDao.Select<DataAlchemyResultItemGroup>(); } }
+		public IList<DataOptionAttribute> GetDataOptionAttributes() { return this.configurationDao.Select<DataOptionAttribute>(); }
+		public IList<DataOptionBase> GetDataOptionBases() { return this.configurationDao.Select<DataOptionBase>(); }
+		public IList<DataOptionGroup> GetDataOptionGroups() { return this.configurationDao.Select<DataOptionGroup>(); }
+		public IList<DataOptionItemRandom> GetDataOptionItemRandoms() { return this.configurationDao.Select<DataOptionItemRandom>(); }
+		public IList<DataOptionParameter> GetDataOptionParameters() { return this.configurationDao.Select<DataOptionParameter>(); }
+		public IList<DataFixedOptionGroup> GetDataFixedOptionGroups() { return this.configurationDao.Select<DataFixedOptionGroup>(); }
+		public IList<DataRandomOptionChange> GetDataRandomOptionChanges() { return this.configurationDao.Select<DataRandomOptionChange>(); }
+		public IList<DataImmuneOptionGroup> GetDataImmuneOptionGroups() { return this.configurationDao.Select<DataImmuneOptionGroup>(); }
+		public IList<DataGuardianStoneImmuneOptGroup> GetDataGuardianStoneImmuneOptGroups() { return this.configurationDao.Select<DataGuardianStoneImmuneOptGroup>(); }
+		public IList<DataGuardianStoneRemoveOptionGroup> GetDataGuardianStoneRemoveOptionGroups() { return this.configurationDao.Select<DataGuardianStoneRemoveOptionGroup>(); }
+		public IList<DataGuardianStone> GetDataGuardianStones() { return this.configurationDao.Select<DataGuardianStone>(); }
+		public IList<DataGdStoneUpgrade> GetDataGDStoneUpgrades() { return this.configurationDao.Select<DataGdStoneUpgrade>(); }
+		public IList<DataNeedsGStoneGroup> NeedsGuardianStoneGroupTable { get { return this.configurationDao.Select<DataNeedsGStoneGroup>(); } }
+		public IList<DataCharacterGuardianLevel> GetDataCharacterGuardianLevels() { return this.configurationDao.Select<DataCharacterGuardianLevel>(); }
 	}
 }

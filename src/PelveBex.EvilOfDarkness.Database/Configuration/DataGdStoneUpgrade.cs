@@ -1,0 +1,9 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataGdStoneUpgrade
+	{
+		public long generalTypeCode;
+		public int differenceStepMin;
+		public int differenceStepMax;
+	}
+}

@@ -1,0 +1,8 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataOptionItemRandom
+	{
+		public long optionRandomGroupId;
+		public int optionDivision;
+	}
+}
