@@ -84,5 +84,24 @@ namespace PelveBex.EvilOfDarkness.Database.Configuration
 		public IList<DataGdStoneUpgrade> GetDataGDStoneUpgrades() { return this.configurationDao.Select<DataGdStoneUpgrade>(); }
 		public IList<DataNeedsGStoneGroup> NeedsGuardianStoneGroupTable { get { return this.configurationDao.Select<DataNeedsGStoneGroup>(); } }
 		public IList<DataCharacterGuardianLevel> GetDataCharacterGuardianLevels() { return this.configurationDao.Select<DataCharacterGuardianLevel>(); }
+		public IList<DataCharacter> GetDataCharacters() { return this.configurationDao.Select<DataCharacter>(); }
+		public IList<DataPlayerBaseStatus> GetDataPlayerBaseStatuses() { return this.configurationDao.Select<DataPlayerBaseStatus>(); }
+		public IList<DataPlayerLevelExperience> GetDataPlayerLevelExperiences() { return this.configurationDao.Select<DataPlayerLevelExperience>(); }
+		public IList<DataPassiveSkill> GetDataPassiveSkills() { return this.configurationDao.Select<DataPassiveSkill>(); }
+		public IList<DataSkillLevelup> SkillLevelupTables { get { return this.configurationDao.Select<DataSkillLevelup>(); } }
+		public IList<DataSkillType> GetDataSkillTypes() { return this.configurationDao.Select<DataSkillType>(); }
+		public IList<DataSuccessionSkill> SuccessionSkillTables { get { return this.configurationDao.Select<DataSuccessionSkill>(); } }
+		public IList<DataMonster> GetDataMonsters() { return this.configurationDao.Select<DataMonster>(); }
+		public IList<DataMonsterSpawn> GetDataMonsterSpawns() { return this.configurationDao.Select<DataMonsterSpawn>(); }
+		public IList<DataMonsterStandardStatus> GetDataMonsterStandardStatuses() { return this.configurationDao.Select<DataMonsterStandardStatus>(); }
+		public IList<DataServant> GetDataServants() { return this.configurationDao.Select<DataServant>(); }
+		public IList<DataServantAchievement> ServantAchievementTables { get { return this.configurationDao.Select<DataServantAchievement>(); } }
+		public IList<DataServantLevelExperience> GetDataServantLevelExperiences() { return this.configurationDao.Select<DataServantLevelExperience>(); }
+		public IList<DataServantLevelUpStatus> GetDataServantLevelUPStatuses() { return this.configurationDao.Select<DataServantLevelUpStatus>(); }
+		public IList<DataAvatar> GetDataAvatars() { return this.configurationDao.Select<DataAvatar>(); }
+		public IList<DataAvatarSet> GetDataAvatarSets() { return this.configurationDao.Select<DataAvatarSet>(); }
+		public IList<DataAvatarEnchantType> GetDataAvatarEnchantTypes() { return this.configurationDao.Select<DataAvatarEnchantType>(); }
+		public IList<DataAvatarUpgrade> GetDataAvatarUpgrades() { return this.configurationDao.Select<DataAvatarUpgrade>(); }
+		public IList<DataBombbit> GetDataBombbits() { return this.configurationDao.Select<DataBombbit>(); }
 	}
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Database;
 using PelveBex.EvilOfDarkness.Database.Configuration;
-using PelveBex.EvilOfDarkness.Server.Database;
 
 
 namespace PelveBex.EvilOfDarkness.Server.Configuration

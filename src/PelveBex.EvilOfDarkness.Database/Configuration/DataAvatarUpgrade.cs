@@ -1,0 +1,8 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataAvatarUpgrade
+	{
+		public int avatarUpgradeGroupId;
+		public int avatarEnchantType;
+	}
+}

@@ -1,0 +1,9 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataPlayerBaseStatus
+	{
+		public int generalTypeCode;
+		public int level;
+		public int classType;
+	}
+}

@@ -1,0 +1,9 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataServant
+	{
+		public int generalTypeCode;
+		public int pieceTypeCode;
+		public string summonGrade;
+	}
+}

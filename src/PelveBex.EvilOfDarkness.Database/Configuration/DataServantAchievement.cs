@@ -1,0 +1,8 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataServantAchievement
+	{
+		public int generalTypeCode;
+		public int summonGrade;
+	}
+}

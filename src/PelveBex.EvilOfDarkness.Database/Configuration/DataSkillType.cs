@@ -1,0 +1,8 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataSkillType
+	{
+		public int skillCode;
+		public string requiredClass;
+	}
+}
