@@ -176,6 +176,9 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
                 }
                 group.Add(data);
             }
+
+            foreach (var group in groups.Values)
+                group.Sort();
         }
 
         #endregion

@@ -20,7 +20,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration.Tests
 			string path = Path.Combine(Path.GetTempPath(), "eod-configuration-" + Guid.NewGuid().ToString("N") + ".db");
 			DaoManager.Instance.ConnectionString = "Data Source=" + path;
 			using (var connection = new SqliteConnection(DaoManager.Instance.ConnectionString))
-				connection.Execute(File.ReadAllText("Configuration.sql"));
+				connection.Execute("BEGIN;" + File.ReadAllText("Configuration.sql") + "COMMIT;");
 		}
 
 		public static void Insert(string table, params object[] rows)

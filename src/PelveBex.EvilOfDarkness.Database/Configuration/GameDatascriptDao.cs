@@ -103,5 +103,21 @@ namespace PelveBex.EvilOfDarkness.Database.Configuration
 		public IList<DataAvatarEnchantType> GetDataAvatarEnchantTypes() { return this.configurationDao.Select<DataAvatarEnchantType>(); }
 		public IList<DataAvatarUpgrade> GetDataAvatarUpgrades() { return this.configurationDao.Select<DataAvatarUpgrade>(); }
 		public IList<DataBombbit> GetDataBombbits() { return this.configurationDao.Select<DataBombbit>(); }
+		public IList<DataGuildLevelExperience> GuildLevelExperienceTable { get { return this.configurationDao.Select<DataGuildLevelExperience>(); } }
+		public IList<DataGuildSkill> GuildSkillTable { get { return this.configurationDao.Select<DataGuildSkill>(); } }
+		public IList<DataGuildWarRanking> GuildWarRankingTable { get { return this.configurationDao.Select<DataGuildWarRanking>(); } }
+		public IList<DataGuildWarReward> GuildWarRewardTable { get { return this.configurationDao.Select<DataGuildWarReward>(); } }
+		public IList<DataOccupationReward> OccupationRewardTable { get { return this.configurationDao.Select<DataOccupationReward>(); } }
+		public IList<DataOccupationSkillSetting> OccupationSkillSettingTable { get { return this.configurationDao.Select<DataOccupationSkillSetting>(); } }
+		public IList<DataOccupationStage> OccupationStageTable { get { return this.configurationDao.Select<DataOccupationStage>(); } }
+		public IList<DataPartyContributivenessReward> PartyContributivenessRewardTable { get { return this.configurationDao.Select<DataPartyContributivenessReward>(); } }
+		public IList<DataPvpRanking> DataPvpRankingTable { get { return this.configurationDao.Select<DataPvpRanking>(); } }
+		public IList<DataAchievement> GetDataAchievements() { return this.configurationDao.Select<DataAchievement>(); }
+		public IList<DataMission> GetMissions() { return this.configurationDao.Select<DataMission>(); }
+		public IList<DataQuestData> GetDataQuestDatas() { return this.configurationDao.Select<DataQuestData>(); }
+		public IList<DataQuestTitleInfo> GetDataQuestTitleInfos() { return this.configurationDao.Select<DataQuestTitleInfo>(); }
+		public IList<DataAttendanceReward> GetDataAttendanceRewards() { return this.configurationDao.Select<DataAttendanceReward>(); }
+		public IList<DataEventCouponReward> GetDataEventCouponRewards() { return this.configurationDao.Select<DataEventCouponReward>(); }
+		public IList<DataBanFilterText> BanFilterTextTable { get { return this.configurationDao.Select<DataBanFilterText>(); } }
 	}
 }

@@ -229,7 +229,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		private Group GetGroup(eAchievementType type, eAchievementGroupHigh groupHigh, eAchievementGroupMid groupMid, int groupLow)
 		{
-			return this.datasByGroup.FirstOrDefault(target => (target.high == groupHigh)
+			return this.datasByGroup.FirstOrDefault(target => (target.type == type) && (target.high == groupHigh)
 															&& (target.mid == groupMid)
 															&& (target.low == groupLow));
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using PelveBex.EvilOfDarkness.Database.Configuration;
 using TableEnum;
 
@@ -89,15 +90,14 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         public DataPvpRanking First
         {
-            get { return datasByRankGrade.Count > 0 ? datasByRankGrade[0] : null; }
+            get { return datasByRankGrade.Count > 0 ? datasByRankGrade[datasByRankGrade.Keys.Min()] : null; }
         }
 
         public DataPvpRanking Last
         {
             get
             {
-                int lastIndex = Utility.IndexInt.Last(datasByRankGrade.Count);
-                return datasByRankGrade.Count > 0 ? datasByRankGrade[lastIndex] : null;
+                return datasByRankGrade.Count > 0 ? datasByRankGrade[datasByRankGrade.Keys.Max()] : null;
             }
         }
 

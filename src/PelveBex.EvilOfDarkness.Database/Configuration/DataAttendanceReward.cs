@@ -1,0 +1,8 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataAttendanceReward
+	{
+		public string attendanceType;
+		public int attendanceNum;
+	}
+}

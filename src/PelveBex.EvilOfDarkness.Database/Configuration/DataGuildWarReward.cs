@@ -1,0 +1,7 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataGuildWarReward
+	{
+		public int rewardGeneralCode;
+	}
+}

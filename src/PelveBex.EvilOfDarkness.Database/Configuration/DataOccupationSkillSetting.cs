@@ -1,0 +1,7 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataOccupationSkillSetting
+	{
+		public int skillCode;
+	}
+}

@@ -1,0 +1,8 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataOccupationStage
+	{
+		public int generalTypeCode;
+		public int occupationType;
+	}
+}

@@ -1,0 +1,8 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataQuestData
+	{
+		public int questGroupId;
+		public int generalTypeCode;
+	}
+}

@@ -1,0 +1,7 @@
+namespace PelveBex.EvilOfDarkness.Database.Configuration
+{
+	public class DataQuestTitleInfo
+	{
+		public int generalTypeCode;
+	}
+}
