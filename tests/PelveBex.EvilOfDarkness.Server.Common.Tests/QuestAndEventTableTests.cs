@@ -1,4 +1,5 @@
 using System.Linq;
+using PelveBex.EvilOfDarkness.Database.Configuration;
 using Xunit;
 
 namespace PelveBex.EvilOfDarkness.Server.Configuration.Tests
@@ -34,6 +35,10 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration.Tests
 			Assert.Equal(2, attendance.GetDataAttendanceRewards(eAttendanceType.Normal).Length);
 			Assert.Null(attendance.GetDataAttendanceRewards(eAttendanceType.Event));
 			Assert.Equal(2, attendance.GetDataAttendanceReward(eAttendanceType.Normal, 2).attendanceNum);
+			var attendanceReward = new AttendanceReward();
+			attendanceReward.AddDataAttendanceReward(new DataAttendanceReward { attendanceNum = 1 });
+			attendanceReward.Clear();
+			Assert.Null(attendanceReward.GetAllDataAttendanceRewards());
 			Assert.Equal(new[] { 30, 31 }, new EventCouponRewardTable(1).GetDataEventCouponRewards(3).Select(reward => reward.itemGtc).OrderBy(code => code));
 			Assert.Null(new EventCouponRewardTable(1).GetDataEventCouponRewards(4));
 			Assert.True(new AttendanceEventTable(1).IsSameVersion(1));

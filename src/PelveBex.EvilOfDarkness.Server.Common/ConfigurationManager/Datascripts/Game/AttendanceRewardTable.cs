@@ -71,6 +71,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		public void Clear()
 		{
+			this.dataAttendanceRewardDic.Clear();
 		}
 
 		public DataAttendanceReward[] GetAllDataAttendanceRewards()
