@@ -62,6 +62,8 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration.Tests
 			Assert.False(existToChat);
 			table.Exist("a CURSE here", out existToName, out existToChat);
 			Assert.True(existToChat);
+			table.Exist("curse that badword", out existToName, out existToChat);
+			Assert.True(existToName && existToChat);
 			table.Exist("clean", out existToName, out existToChat);
 			Assert.False(existToName || existToChat);
 		}

@@ -33,9 +33,9 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration {
 					continue;
 				}
 				if (target.Contains(data.text.Trim().ToLower())) {
-					existToName = data.adjustName;
-					existToChat = data.adjustChat;
-					break;
+					existToName |= data.adjustName;
+					existToChat |= data.adjustChat;
+					if (existToName && existToChat) break;
 				}
 			}
 		}
