@@ -15,7 +15,6 @@ namespace PelveBex.EvilOfDarkness.Database.Configuration
 		private readonly string connectionString;
 
 		public readonly GameDatascriptDao gameDatascriptDao;
-		public readonly GameDatascriptDao gameDatasciprtDao;
 
 		public readonly ServiceDao<TableChattingServer> chattingServerDao;
 		public readonly ServiceDao<TableGameDatabase> gameDatabaseDao;
@@ -31,7 +30,6 @@ namespace PelveBex.EvilOfDarkness.Database.Configuration
 			this.connectionString = connectionString;
 
 			this.gameDatascriptDao = new GameDatascriptDao(this);
-			this.gameDatasciprtDao = this.gameDatascriptDao;
 
 			this.chattingServerDao = new ServiceDao<TableChattingServer>(this);
 			this.gameDatabaseDao = new ServiceDao<TableGameDatabase>(this);

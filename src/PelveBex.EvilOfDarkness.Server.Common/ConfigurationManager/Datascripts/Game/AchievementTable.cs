@@ -212,7 +212,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataAchievement> dataList = this.configurationDao.gameDatasciprtDao.GetDataAchievements();
+			IList<DataAchievement> dataList = this.configurationDao.gameDatascriptDao.GetDataAchievements();
 			foreach (DataAchievement data in dataList)
 			{
 				this.datas.Add(data.generalTypeCode, data);

@@ -44,7 +44,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 			if (this.configurationDao == null)
 				return;
 
-			IList<DataActClearGradeReward> dataList = this.configurationDao.gameDatasciprtDao.GetDataActClearGradeRewards();
+			IList<DataActClearGradeReward> dataList = this.configurationDao.gameDatascriptDao.GetDataActClearGradeRewards();
 			if (dataList == null)
 				return;
 

@@ -52,7 +52,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 			if (this.configurationDao == null)
 				return;
 
-			IList<DataActRewardInfo> dataList = this.configurationDao.gameDatasciprtDao.GetDataActRewardInfos();
+			IList<DataActRewardInfo> dataList = this.configurationDao.gameDatascriptDao.GetDataActRewardInfos();
 			if (dataList == null)
 				return;
 

@@ -145,7 +145,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
             if (this.configurationDao == null)
                 return;
             
-            var dataSet = this.configurationDao.gameDatasciprtDao.AlchemyDataTable;
+            var dataSet = this.configurationDao.gameDatascriptDao.AlchemyDataTable;
             if (dataSet == null) return;
 
             foreach (var data in dataSet)

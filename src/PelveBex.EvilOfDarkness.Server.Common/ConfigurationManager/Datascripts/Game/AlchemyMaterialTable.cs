@@ -35,7 +35,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
             if (this.configurationDao == null) return;            
 
-            var dataSet = this.configurationDao.gameDatasciprtDao.AlchemyMaterialTable;
+            var dataSet = this.configurationDao.gameDatascriptDao.AlchemyMaterialTable;
             if (dataSet == null) return;
 
             foreach (var data in dataSet)

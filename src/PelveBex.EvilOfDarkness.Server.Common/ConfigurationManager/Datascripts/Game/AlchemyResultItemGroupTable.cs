@@ -33,7 +33,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
             if (this.configurationDao == null) return;            
 
-            var dataSet = this.configurationDao.gameDatasciprtDao.AlchemyResultItemGroupTable;
+            var dataSet = this.configurationDao.gameDatascriptDao.AlchemyResultItemGroupTable;
             if (dataSet == null) return;
 
             foreach (var data in dataSet)

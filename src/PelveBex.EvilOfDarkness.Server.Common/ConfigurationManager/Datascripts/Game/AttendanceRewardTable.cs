@@ -50,7 +50,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataAttendanceReward> dataList = this.configurationDao.gameDatasciprtDao.GetDataAttendanceRewards();
+			IList<DataAttendanceReward> dataList = this.configurationDao.gameDatascriptDao.GetDataAttendanceRewards();
 			foreach (DataAttendanceReward data in dataList)
 			{
 				eAttendanceType attendanceType = this.ParseAttendanceType(data.attendanceType);

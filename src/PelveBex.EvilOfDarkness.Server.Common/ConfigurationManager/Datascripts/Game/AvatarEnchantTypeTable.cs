@@ -52,7 +52,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		
         protected override void SetupDatas()
         {            
-            IList<DataAvatarEnchantType> ret = configurationDao.gameDatasciprtDao.GetDataAvatarEnchantTypes();
+            IList<DataAvatarEnchantType> ret = configurationDao.gameDatascriptDao.GetDataAvatarEnchantTypes();
 			foreach(DataAvatarEnchantType d in ret)
 			{
 				if(!datas.ContainsKey(d.avatarEnchantType)) datas.Add(d.avatarEnchantType, new AvatarEnchantType());			

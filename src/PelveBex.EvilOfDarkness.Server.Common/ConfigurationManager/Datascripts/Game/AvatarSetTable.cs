@@ -34,7 +34,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataAvatarSet> dataList = this.configurationDao.gameDatasciprtDao.GetDataAvatarSets();
+			IList<DataAvatarSet> dataList = this.configurationDao.gameDatascriptDao.GetDataAvatarSets();
 			foreach (DataAvatarSet data in dataList)
 			{
 				this.datas.Add(data.avatarSetIndex, data);

@@ -32,7 +32,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataAvatar> dataList = this.configurationDao.gameDatasciprtDao.GetDataAvatars();
+			IList<DataAvatar> dataList = this.configurationDao.gameDatascriptDao.GetDataAvatars();
 			foreach (DataAvatar data in dataList)
 			{
 				this.datas.Add(data.avatarIndex, data);

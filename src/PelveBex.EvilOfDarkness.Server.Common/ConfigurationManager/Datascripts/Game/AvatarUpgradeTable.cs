@@ -51,7 +51,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		
         protected override void SetupDatas()
         {
-            IList<DataAvatarUpgrade> ret = configurationDao.gameDatasciprtDao.GetDataAvatarUpgrades();
+            IList<DataAvatarUpgrade> ret = configurationDao.gameDatascriptDao.GetDataAvatarUpgrades();
 			foreach(DataAvatarUpgrade d in ret)
 			{
 				if(!datas.ContainsKey(d.avatarUpgradeGroupId)) datas.Add(d.avatarUpgradeGroupId, new AvatarUpgrade());			

@@ -45,7 +45,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration {
 		}
 
 		protected override void SetupDatas() {
-			var datas = configurationDao.gameDatasciprtDao.BanFilterTextTable;
+			var datas = configurationDao.gameDatascriptDao.BanFilterTextTable;
 			foreach(var data in datas) {
 				System.Diagnostics.Debug.Assert(data != null);
 				if (data == null) continue;

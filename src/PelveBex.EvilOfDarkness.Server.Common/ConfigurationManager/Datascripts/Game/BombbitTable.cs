@@ -34,7 +34,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataBombbit> dataList = this.configurationDao.gameDatasciprtDao.GetDataBombbits();
+			IList<DataBombbit> dataList = this.configurationDao.gameDatascriptDao.GetDataBombbits();
 			foreach (DataBombbit data in dataList)
 			{
 				this.datas.Add(data.generalTypeCode, data);

@@ -65,7 +65,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataCharacterGuardianLevel> dataList = this.configurationDao.gameDatasciprtDao.GetDataCharacterGuardianLevels();
+			IList<DataCharacterGuardianLevel> dataList = this.configurationDao.gameDatascriptDao.GetDataCharacterGuardianLevels();
 			foreach (DataCharacterGuardianLevel data in dataList)
 			{
 				this.datas.Add(data.guardianlevel, data);

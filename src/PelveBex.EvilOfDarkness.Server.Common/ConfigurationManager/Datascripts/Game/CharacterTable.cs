@@ -37,7 +37,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataCharacter> dataList = this.configurationDao.gameDatasciprtDao.GetDataCharacters();
+			IList<DataCharacter> dataList = this.configurationDao.gameDatascriptDao.GetDataCharacters();
 			foreach (DataCharacter data in dataList)
 			{
 				this.datas.Add(data.generalTypeCode, data);

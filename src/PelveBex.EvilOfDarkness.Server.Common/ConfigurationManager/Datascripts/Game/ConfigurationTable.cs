@@ -144,7 +144,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataStage> dataStages = configurationDao.gameDatasciprtDao.GetDataStages();
+			IList<DataStage> dataStages = configurationDao.gameDatascriptDao.GetDataStages();
 			foreach (DataStage data in dataStages)
 			{
 				datas.Add(data.generalTypeCode, data);
@@ -395,7 +395,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		protected override void SetupDatas()
 		{
 			IList<DataStoryCutscene> dataStoryCutScenes =
-				configurationDao.gameDatasciprtDao.GetDataStoryCutScenes();
+				configurationDao.gameDatascriptDao.GetDataStoryCutScenes();
 
 			foreach (DataStoryCutscene data in dataStoryCutScenes)
 			{
@@ -451,7 +451,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		protected override void SetupDatas()
 		{
 			IList<DataTown> dataTowns =
-				configurationDao.gameDatasciprtDao.GetDataTowns();
+				configurationDao.gameDatascriptDao.GetDataTowns();
 
 			foreach (DataTown data in dataTowns)
 			{
@@ -522,7 +522,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		protected override void SetupDatas()
 		{
 			IList<DataTranscendentGuardianStoneReward> dataTranscendentGuardianStoneRewards =
-		configurationDao.gameDatasciprtDao.GetDataTranscendentGuardianStoneRewards();
+		configurationDao.gameDatascriptDao.GetDataTranscendentGuardianStoneRewards();
 
 			foreach (DataTranscendentGuardianStoneReward data in dataTranscendentGuardianStoneRewards)
 			{
@@ -628,7 +628,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		protected override void SetupDatas()
 		{
 			IList<DataTranscendentStageReward> dataTranscendentStageRewards =
-				configurationDao.gameDatasciprtDao.GetDataTranscendentStagerewards();
+				configurationDao.gameDatascriptDao.GetDataTranscendentStagerewards();
 
 			foreach (DataTranscendentStageReward data in dataTranscendentStageRewards)
 			{
@@ -766,7 +766,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		protected override void SetupDatas()
 		{
 			IList<DataTranscendentStage> dataTranscendentStages =
-				configurationDao.gameDatasciprtDao.GetDataTranscendentStages();
+				configurationDao.gameDatascriptDao.GetDataTranscendentStages();
 
 			foreach (DataTranscendentStage data in dataTranscendentStages)
 			{
@@ -835,7 +835,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		protected override void SetupDatas()
 		{
 			IList<DataTutorialData> dataTutorialDatas =
-				configurationDao.gameDatasciprtDao.GetDataTutorialDatas();
+				configurationDao.gameDatascriptDao.GetDataTutorialDatas();
 
 			foreach (DataTutorialData data in dataTutorialDatas)
 			{
@@ -896,7 +896,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		protected override void SetupDatas()
 		{
 			IList<DataWeeklyStageReward> dataWeeklyStageRewards =
-				configurationDao.gameDatasciprtDao.GetDataWeeklyStageRewards();
+				configurationDao.gameDatascriptDao.GetDataWeeklyStageRewards();
 
 			foreach (DataWeeklyStageReward data in dataWeeklyStageRewards)
 			{

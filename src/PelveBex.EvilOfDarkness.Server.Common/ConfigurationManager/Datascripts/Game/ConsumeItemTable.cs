@@ -30,7 +30,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		
         protected override void SetupDatas()
         {
-            IList<DataConsumeItem> ret = configurationDao.gameDatasciprtDao.GetDataConsumeItems();
+            IList<DataConsumeItem> ret = configurationDao.gameDatascriptDao.GetDataConsumeItems();
 			foreach(DataConsumeItem d in ret)
 			{
 				datas.Add(d.resultItemId, d);

@@ -64,7 +64,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		
         protected override void SetupDatas()
         {            
-            IList<DataConsumeMap> ret = configurationDao.gameDatasciprtDao.GetDataConsumeMaps();
+            IList<DataConsumeMap> ret = configurationDao.gameDatascriptDao.GetDataConsumeMaps();
 			foreach(DataConsumeMap d in ret)
 			{
 				if(!datas.ContainsKey(d.stageTypeAbleGroupId)) datas.Add(d.stageTypeAbleGroupId, new ConsumeMap());			

@@ -28,7 +28,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		
         protected override void SetupDatas()
         {
-            IList<DataCraftItem> datas = configurationDao.gameDatasciprtDao.GetDataCraftItems();
+            IList<DataCraftItem> datas = configurationDao.gameDatascriptDao.GetDataCraftItems();
 			foreach(var craftItem in datas) this.datas.Add(craftItem.craftId, craftItem);
         }
 	}

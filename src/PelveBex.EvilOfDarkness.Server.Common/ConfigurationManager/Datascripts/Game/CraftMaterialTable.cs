@@ -32,7 +32,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration {
 		}
 
 		protected override void SetupDatas() {
-			var craftMaterials = configurationDao.gameDatasciprtDao.GetDataCraftMaterials();
+			var craftMaterials = configurationDao.gameDatascriptDao.GetDataCraftMaterials();
 			foreach (var data in craftMaterials) {
 				if (!datas.ContainsKey(data.craftMaterialGroupId)) datas.Add(data.craftMaterialGroupId, new CraftMaterial());
 				datas[data.craftMaterialGroupId].Add(data);

@@ -32,7 +32,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataDefaultValue> list = configurationDao.gameDatasciprtDao.GetDataDefaultValues();
+			IList<DataDefaultValue> list = configurationDao.gameDatascriptDao.GetDataDefaultValues();
 			foreach (DataDefaultValue each in list)
 			{
 				datas.Add(each.generalTypeCode, each);

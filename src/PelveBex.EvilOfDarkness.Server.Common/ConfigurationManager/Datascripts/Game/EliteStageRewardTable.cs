@@ -41,7 +41,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         
         protected override void SetupDatas()
         {
-            IList<Database.Configuration.DataEliteStageReward> list = configurationDao.gameDatasciprtDao.GetDataEliteStageRewards();
+            IList<Database.Configuration.DataEliteStageReward> list = configurationDao.gameDatascriptDao.GetDataEliteStageRewards();
             foreach (Database.Configuration.DataEliteStageReward each in list)
             {
                 if (!datas.ContainsKey(each.stageGeneralCode))

@@ -163,7 +163,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataEliteStage> list = configurationDao.gameDatasciprtDao.GetDataEliteStages();
+			IList<DataEliteStage> list = configurationDao.gameDatascriptDao.GetDataEliteStages();
 			foreach (DataEliteStage each in list)
 			{
 				datas.Add(each.generalTypeCode, each);

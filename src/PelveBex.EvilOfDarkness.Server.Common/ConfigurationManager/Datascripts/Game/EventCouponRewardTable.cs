@@ -35,7 +35,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<Database.Configuration.DataEventCouponReward> list = configurationDao.gameDatasciprtDao.GetDataEventCouponRewards();
+			IList<Database.Configuration.DataEventCouponReward> list = configurationDao.gameDatascriptDao.GetDataEventCouponRewards();
 			foreach (Database.Configuration.DataEventCouponReward each in list)
 			{
 				if (!datas.ContainsKey(each.couponRewardGroup))

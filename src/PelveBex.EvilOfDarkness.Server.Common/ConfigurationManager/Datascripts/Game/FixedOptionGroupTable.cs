@@ -41,7 +41,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         
         protected override void SetupDatas()
         {
-            IList<Database.Configuration.DataFixedOptionGroup> list = configurationDao.gameDatasciprtDao.GetDataFixedOptionGroups();
+            IList<Database.Configuration.DataFixedOptionGroup> list = configurationDao.gameDatascriptDao.GetDataFixedOptionGroups();
             foreach (Database.Configuration.DataFixedOptionGroup each in list)
             {
                 if (!datas.ContainsKey(each.fixedOptionGroupId))

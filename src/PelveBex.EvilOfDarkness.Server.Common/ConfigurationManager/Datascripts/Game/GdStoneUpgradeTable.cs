@@ -50,7 +50,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<Database.Configuration.DataGdStoneUpgrade> list = configurationDao.gameDatasciprtDao.GetDataGDStoneUpgrades();
+			IList<Database.Configuration.DataGdStoneUpgrade> list = configurationDao.gameDatascriptDao.GetDataGDStoneUpgrades();
 			foreach (Database.Configuration.DataGdStoneUpgrade each in list)
 			{
 				if (maxGdStoneUpgrade == null) maxGdStoneUpgrade = each;

@@ -22,7 +22,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration {
 		}
 
 		protected override void SetupDatas() {
-			var datas = configurationDao.gameDatasciprtDao.GetDataGuardianRaids();
+			var datas = configurationDao.gameDatascriptDao.GetDataGuardianRaids();
 			foreach(var data in datas) {
 				this.datas.Add(data.generalTypeCode, data);
 			}

@@ -33,7 +33,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataGuardianStoneImmuneOptGroup> list = configurationDao.gameDatasciprtDao.GetDataGuardianStoneImmuneOptGroups();
+			IList<DataGuardianStoneImmuneOptGroup> list = configurationDao.gameDatascriptDao.GetDataGuardianStoneImmuneOptGroups();
 
 			foreach (DataGuardianStoneImmuneOptGroup each in list)
 			{

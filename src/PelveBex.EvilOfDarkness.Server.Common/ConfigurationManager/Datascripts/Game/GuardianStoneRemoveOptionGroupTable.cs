@@ -53,7 +53,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var tables = configurationDao.gameDatasciprtDao.GetDataGuardianStoneRemoveOptionGroups();
+            var tables = configurationDao.gameDatascriptDao.GetDataGuardianStoneRemoveOptionGroups();
 
             foreach (var item in tables)
             {

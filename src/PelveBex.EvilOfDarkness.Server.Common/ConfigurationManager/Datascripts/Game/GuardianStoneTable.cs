@@ -53,7 +53,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var tables = configurationDao.gameDatasciprtDao.GetDataGuardianStones();
+            var tables = configurationDao.gameDatascriptDao.GetDataGuardianStones();
 
             foreach (var item in tables)
             {

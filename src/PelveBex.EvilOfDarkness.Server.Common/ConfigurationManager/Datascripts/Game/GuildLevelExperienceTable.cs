@@ -83,7 +83,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var dataList = configurationDao.gameDatasciprtDao.GuildLevelExperienceTable;
+            var dataList = configurationDao.gameDatascriptDao.GuildLevelExperienceTable;
             foreach (DataGuildLevelExperience data in dataList)
             {
                 Debug.Assert(data != null);

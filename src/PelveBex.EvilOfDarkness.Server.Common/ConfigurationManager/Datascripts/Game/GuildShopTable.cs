@@ -48,7 +48,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var dataList = configurationDao.gameDatasciprtDao.GuildShopTable;
+            var dataList = configurationDao.gameDatascriptDao.GuildShopTable;
             foreach (DataGuildShop data in dataList)
             {
                 Debug.Assert(data != null);

@@ -155,7 +155,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var dataList = configurationDao.gameDatasciprtDao.GuildSkillTable;
+            var dataList = configurationDao.gameDatascriptDao.GuildSkillTable;
             foreach (var data in dataList)
             {
                 Debug.Assert(data != null);

@@ -44,7 +44,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
 
         void MakeDataGuildWarRankingDic() {
-            var datas = configurationDao.gameDatasciprtDao.GuildWarRankingTable;
+            var datas = configurationDao.gameDatascriptDao.GuildWarRankingTable;
 
             foreach (var data in datas) {
                 switch ((eGuildRewardType)System.Enum.Parse(typeof(eGuildRewardType), data.rewardType, true)) {

@@ -33,7 +33,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
 
         void MakeDataGuildWarRewardDic() {
-            var datas = configurationDao.gameDatasciprtDao.GuildWarRewardTable;
+            var datas = configurationDao.gameDatascriptDao.GuildWarRewardTable;
 
             foreach (var data in datas)
                 this.datas.Add(data.rewardGeneralCode, data);

@@ -53,7 +53,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var tables = configurationDao.gameDatasciprtDao.GetDataImmuneOptionGroups();
+            var tables = configurationDao.gameDatascriptDao.GetDataImmuneOptionGroups();
 
             foreach (var item in tables)
             {

@@ -78,7 +78,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var dataList = configurationDao.gameDatasciprtDao.GetDataInvenExtends();
+            var dataList = configurationDao.gameDatascriptDao.GetDataInvenExtends();
             foreach (DataInvenExtend data in dataList)
             {
                 datas.Add(data.extendGrade, data);

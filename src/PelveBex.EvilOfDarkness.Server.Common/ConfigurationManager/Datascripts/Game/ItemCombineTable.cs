@@ -53,7 +53,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var tables = configurationDao.gameDatasciprtDao.GetDataItemCombines();
+            var tables = configurationDao.gameDatascriptDao.GetDataItemCombines();
 
             foreach (var item in tables)
             {

@@ -66,7 +66,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var tables = configurationDao.gameDatasciprtDao.GetDataItemDecomposes();
+            var tables = configurationDao.gameDatascriptDao.GetDataItemDecomposes();
 
             foreach (var item in tables)
             {

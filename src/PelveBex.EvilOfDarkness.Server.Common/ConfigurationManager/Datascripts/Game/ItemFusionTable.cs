@@ -68,7 +68,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var tables = configurationDao.gameDatasciprtDao.GetDataItemFusions();
+            var tables = configurationDao.gameDatascriptDao.GetDataItemFusions();
 
             foreach (var item in tables)
             {

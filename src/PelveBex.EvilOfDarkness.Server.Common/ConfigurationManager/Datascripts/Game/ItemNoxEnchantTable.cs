@@ -63,7 +63,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration {
         }
 
         protected override void SetupDatas() {
-            var datas = configurationDao.gameDatasciprtDao.ItemNoxEnchantTable;
+            var datas = configurationDao.gameDatascriptDao.ItemNoxEnchantTable;
             foreach (var data in datas) {
                 System.Diagnostics.Debug.Assert(data != null);
                 if (data == null) continue;

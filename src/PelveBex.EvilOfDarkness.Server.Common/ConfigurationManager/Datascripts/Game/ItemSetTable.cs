@@ -53,7 +53,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var tables = configurationDao.gameDatasciprtDao.GetDataItemSets();
+            var tables = configurationDao.gameDatascriptDao.GetDataItemSets();
 
             foreach (var item in tables)
             {

@@ -58,7 +58,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var dataList = configurationDao.gameDatasciprtDao.GetDataItems();
+            var dataList = configurationDao.gameDatascriptDao.GetDataItems();
 
             foreach (var data in dataList)
             {

@@ -52,7 +52,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var tables = configurationDao.gameDatasciprtDao.GetDataItemTranses();
+            var tables = configurationDao.gameDatascriptDao.GetDataItemTranses();
 
             foreach (var item in tables)
             {

@@ -72,7 +72,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var tables = configurationDao.gameDatasciprtDao.GetDataItemUpgrades();
+            var tables = configurationDao.gameDatascriptDao.GetDataItemUpgrades();
 
             foreach (var item in tables)
             {

@@ -160,7 +160,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
         protected override void SetupDatas()
         {
-            IList<DataMission> loadDatas = configurationDao.gameDatasciprtDao.GetMissions();
+            IList<DataMission> loadDatas = configurationDao.gameDatascriptDao.GetMissions();
 
             foreach (DataMission data in loadDatas)
             {

@@ -32,7 +32,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
         protected override void SetupDatas()
         {
-            IList<DataMonsterSpawn> loadDatas = configurationDao.gameDatasciprtDao.GetDataMonsterSpawns();
+            IList<DataMonsterSpawn> loadDatas = configurationDao.gameDatascriptDao.GetDataMonsterSpawns();
 
             foreach (DataMonsterSpawn data in loadDatas)
             {

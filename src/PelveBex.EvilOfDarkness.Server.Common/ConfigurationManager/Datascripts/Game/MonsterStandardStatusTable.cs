@@ -29,7 +29,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
         protected override void SetupDatas()
         {
-            IList<DataMonsterStandardStatus> loadDatas = configurationDao.gameDatasciprtDao.GetDataMonsterStandardStatuses();
+            IList<DataMonsterStandardStatus> loadDatas = configurationDao.gameDatascriptDao.GetDataMonsterStandardStatuses();
 
             foreach (DataMonsterStandardStatus data in loadDatas)
             {

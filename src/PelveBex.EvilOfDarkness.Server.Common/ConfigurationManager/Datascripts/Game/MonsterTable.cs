@@ -29,7 +29,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
         protected override void SetupDatas()
         {
-            IList<DataMonster> loadDatas = configurationDao.gameDatasciprtDao.GetDataMonsters();
+            IList<DataMonster> loadDatas = configurationDao.gameDatascriptDao.GetDataMonsters();
 
             foreach (DataMonster data in loadDatas)
             {

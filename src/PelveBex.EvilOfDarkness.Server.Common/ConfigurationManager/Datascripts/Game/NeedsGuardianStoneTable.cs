@@ -18,7 +18,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration {
 		protected override void SetupDatas() {
 			System.Diagnostics.Debug.Assert(configurationDao != null);
 			if (configurationDao == null) return;
-			var outter = configurationDao.gameDatasciprtDao.NeedsGuardianStoneGroupTable;
+			var outter = configurationDao.gameDatascriptDao.NeedsGuardianStoneGroupTable;
 			if (outter == null) return;
 			foreach(var inner in outter) {
 				System.Diagnostics.Debug.Assert(inner != null);

@@ -93,7 +93,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<DataOccupationReward> rewards = configurationDao.gameDatasciprtDao.OccupationRewardTable;
+            IList<DataOccupationReward> rewards = configurationDao.gameDatascriptDao.OccupationRewardTable;
             foreach (DataOccupationReward reward in rewards)
             {
                 datas.Add(reward.rewardGeneralCode, reward);

@@ -42,7 +42,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<DataOccupationSkillSetting> skills = configurationDao.gameDatasciprtDao.OccupationSkillSettingTable;
+            IList<DataOccupationSkillSetting> skills = configurationDao.gameDatascriptDao.OccupationSkillSettingTable;
             foreach (DataOccupationSkillSetting skill in skills)
             {
                 datas.Add(skill.skillCode, skill);

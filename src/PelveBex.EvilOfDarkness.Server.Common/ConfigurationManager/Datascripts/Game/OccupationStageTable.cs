@@ -50,7 +50,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<DataOccupationStage> stages = configurationDao.gameDatasciprtDao.OccupationStageTable;
+            IList<DataOccupationStage> stages = configurationDao.gameDatascriptDao.OccupationStageTable;
             foreach (DataOccupationStage stage in stages)
             {
                 datas.Add(stage.generalTypeCode, stage);

@@ -41,7 +41,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
         protected override void SetupDatas()
         {
-            IList<DataOptionAttribute> loadDatas = configurationDao.gameDatasciprtDao.GetDataOptionAttributes();
+            IList<DataOptionAttribute> loadDatas = configurationDao.gameDatascriptDao.GetDataOptionAttributes();
 
             foreach (DataOptionAttribute data in loadDatas)
             {

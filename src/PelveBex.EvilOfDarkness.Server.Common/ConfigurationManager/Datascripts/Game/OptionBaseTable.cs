@@ -40,7 +40,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
         protected override void SetupDatas()
         {
-            IList<DataOptionBase> loadDatas = configurationDao.gameDatasciprtDao.GetDataOptionBases();
+            IList<DataOptionBase> loadDatas = configurationDao.gameDatascriptDao.GetDataOptionBases();
 
             foreach (DataOptionBase data in loadDatas)
             {

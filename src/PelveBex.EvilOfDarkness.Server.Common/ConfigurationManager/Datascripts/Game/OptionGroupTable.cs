@@ -61,7 +61,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
         protected override void SetupDatas()
         {
-            IList<DataOptionGroup> loadDatas = configurationDao.gameDatasciprtDao.GetDataOptionGroups();
+            IList<DataOptionGroup> loadDatas = configurationDao.gameDatascriptDao.GetDataOptionGroups();
 
             foreach (DataOptionGroup data in loadDatas)
             {

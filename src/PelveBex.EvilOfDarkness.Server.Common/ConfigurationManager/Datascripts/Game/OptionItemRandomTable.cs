@@ -57,7 +57,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
         protected override void SetupDatas()
         {
-            IList<DataOptionItemRandom> loadDatas = configurationDao.gameDatasciprtDao.GetDataOptionItemRandoms();
+            IList<DataOptionItemRandom> loadDatas = configurationDao.gameDatascriptDao.GetDataOptionItemRandoms();
 
             foreach (DataOptionItemRandom data in loadDatas)
             {

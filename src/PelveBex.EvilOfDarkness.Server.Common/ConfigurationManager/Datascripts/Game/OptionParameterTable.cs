@@ -30,7 +30,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
         protected override void SetupDatas()
         {
-            IList<DataOptionParameter> loadDatas = configurationDao.gameDatasciprtDao.GetDataOptionParameters();
+            IList<DataOptionParameter> loadDatas = configurationDao.gameDatascriptDao.GetDataOptionParameters();
 
             foreach (DataOptionParameter data in loadDatas)
             {

@@ -88,7 +88,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<DataPartyContributivenessReward> rewards = configurationDao.gameDatasciprtDao.PartyContributivenessRewardTable;
+            IList<DataPartyContributivenessReward> rewards = configurationDao.gameDatascriptDao.PartyContributivenessRewardTable;
             foreach (DataPartyContributivenessReward reward in rewards)
             {
                 Debug.Assert(reward != null);

@@ -39,7 +39,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
         protected override void SetupDatas()
         {
-            IList<DataPassiveSkill> loadDatas = configurationDao.gameDatasciprtDao.GetDataPassiveSkills();
+            IList<DataPassiveSkill> loadDatas = configurationDao.gameDatascriptDao.GetDataPassiveSkills();
 
             foreach (DataPassiveSkill data in loadDatas)
             {

@@ -94,7 +94,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
         protected override void SetupDatas()
         {
-            IList<DataPlayerBaseStatus> loadDatas = configurationDao.gameDatasciprtDao.GetDataPlayerBaseStatuses();
+            IList<DataPlayerBaseStatus> loadDatas = configurationDao.gameDatascriptDao.GetDataPlayerBaseStatuses();
 
             foreach (DataPlayerBaseStatus data in loadDatas)
             {

@@ -47,7 +47,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         }
         protected override void SetupDatas()
         {
-            IList<DataPlayerLevelExperience> loadDatas = configurationDao.gameDatasciprtDao.GetDataPlayerLevelExperiences();
+            IList<DataPlayerLevelExperience> loadDatas = configurationDao.gameDatascriptDao.GetDataPlayerLevelExperiences();
 
             foreach (DataPlayerLevelExperience data in loadDatas)
             {

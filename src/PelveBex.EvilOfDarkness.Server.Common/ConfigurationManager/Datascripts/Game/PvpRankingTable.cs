@@ -113,7 +113,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var enumerable = configurationDao.gameDatasciprtDao.DataPvpRankingTable;
+            var enumerable = configurationDao.gameDatascriptDao.DataPvpRankingTable;
             foreach (var data in enumerable)
             {
                 datas.Add(data.rewardGeneralCode, data);

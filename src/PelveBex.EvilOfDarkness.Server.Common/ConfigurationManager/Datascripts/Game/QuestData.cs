@@ -44,7 +44,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<DataQuestData> quests = configurationDao.gameDatasciprtDao.GetDataQuestDatas();
+            IList<DataQuestData> quests = configurationDao.gameDatascriptDao.GetDataQuestDatas();
             foreach (DataQuestData quest in quests)
             {
                 if (datas.ContainsKey(quest.questGroupId) == false)

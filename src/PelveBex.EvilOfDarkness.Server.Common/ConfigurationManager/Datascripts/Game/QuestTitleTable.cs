@@ -30,7 +30,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataQuestTitleInfo> enumerable = configurationDao.gameDatasciprtDao.GetDataQuestTitleInfos();
+			IList<DataQuestTitleInfo> enumerable = configurationDao.gameDatascriptDao.GetDataQuestTitleInfos();
 			foreach (DataQuestTitleInfo data in enumerable)
 			{
 				datas.Add(data.generalTypeCode, data);

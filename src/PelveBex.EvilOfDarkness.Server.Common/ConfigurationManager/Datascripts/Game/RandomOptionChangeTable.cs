@@ -30,7 +30,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataRandomOptionChange> enumerable = configurationDao.gameDatasciprtDao.GetDataRandomOptionChanges();
+			IList<DataRandomOptionChange> enumerable = configurationDao.gameDatascriptDao.GetDataRandomOptionChanges();
 			foreach (DataRandomOptionChange data in enumerable)
 			{
                 datas.Add(data.optionRandomGroupId, data);

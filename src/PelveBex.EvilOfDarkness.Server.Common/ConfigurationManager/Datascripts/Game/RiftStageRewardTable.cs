@@ -30,7 +30,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataRiftStageReward> enumerable = configurationDao.gameDatasciprtDao.GetDataRiftStageRewards();
+			IList<DataRiftStageReward> enumerable = configurationDao.gameDatascriptDao.GetDataRiftStageRewards();
 			foreach (DataRiftStageReward data in enumerable)
 			{
 			    datas.Add(data.rewardGeneralCode, data);

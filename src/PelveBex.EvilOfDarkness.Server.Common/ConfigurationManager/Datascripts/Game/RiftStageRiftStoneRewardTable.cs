@@ -45,7 +45,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<DataRiftStageRiftStoneReward> enumerable = configurationDao.gameDatasciprtDao.GetDataRiftStageRiftStoneRewards();
+            IList<DataRiftStageRiftStoneReward> enumerable = configurationDao.gameDatascriptDao.GetDataRiftStageRiftStoneRewards();
             foreach (DataRiftStageRiftStoneReward data in enumerable)
             {
                 if (!datas.ContainsKey(data.stageGeneralCode))

@@ -97,7 +97,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<DataRiftStage> enumerable = configurationDao.gameDatasciprtDao.GetDataRiftStages();
+            IList<DataRiftStage> enumerable = configurationDao.gameDatascriptDao.GetDataRiftStages();
             foreach (DataRiftStage data in enumerable)
             {
                 Debug.Assert(data != null);

@@ -39,7 +39,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            var enumerable = configurationDao.gameDatasciprtDao.ServantAchievementTables;
+            var enumerable = configurationDao.gameDatascriptDao.ServantAchievementTables;
             foreach (var data in enumerable)
             {
                 Debug.Assert(data != null);

@@ -68,7 +68,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{			
-			IList<DataServantLevelExperience> enumerable = configurationDao.gameDatasciprtDao.GetDataServantLevelExperiences ();
+			IList<DataServantLevelExperience> enumerable = configurationDao.gameDatascriptDao.GetDataServantLevelExperiences ();
 			foreach (DataServantLevelExperience data in enumerable)
             {
                 datas.Add(data.level, data);

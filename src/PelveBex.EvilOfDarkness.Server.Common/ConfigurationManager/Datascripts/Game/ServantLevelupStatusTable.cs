@@ -31,7 +31,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		
 		protected override void SetupDatas()
 		{
-			IList<DataServantLevelUpStatus> enumerable = configurationDao.gameDatasciprtDao.GetDataServantLevelUPStatuses();
+			IList<DataServantLevelUpStatus> enumerable = configurationDao.gameDatascriptDao.GetDataServantLevelUPStatuses();
 			foreach (DataServantLevelUpStatus data in enumerable)
 			{
 			    datas.Add(data.generalTypeCode, data);

@@ -81,7 +81,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 		
 		protected override void SetupDatas()
 		{
-			IList<DataServantPieceStoreProduct> enumerable = configurationDao.gameDatasciprtDao.GetDataServantPieceStoreProducts ();
+			IList<DataServantPieceStoreProduct> enumerable = configurationDao.gameDatascriptDao.GetDataServantPieceStoreProducts ();
 			foreach (DataServantPieceStoreProduct data in enumerable)
 			{
 				if (!datasByProductSlot.ContainsKey(data.productSlot))

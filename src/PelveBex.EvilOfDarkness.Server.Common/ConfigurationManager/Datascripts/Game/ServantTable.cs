@@ -48,7 +48,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<Database.Configuration.DataServant> dataServants = configurationDao.gameDatasciprtDao.GetDataServants();
+            IList<Database.Configuration.DataServant> dataServants = configurationDao.gameDatascriptDao.GetDataServants();
             foreach (Database.Configuration.DataServant data in dataServants)
             {
                 Debug.Assert(data != null);

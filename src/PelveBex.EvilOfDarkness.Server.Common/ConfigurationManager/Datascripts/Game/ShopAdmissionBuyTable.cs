@@ -31,7 +31,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<Database.Configuration.DataShopAdmissionBuy> dataShopAdmissionBuys = configurationDao.gameDatasciprtDao.GetDataShopAdmissionBuys();
+            IList<Database.Configuration.DataShopAdmissionBuy> dataShopAdmissionBuys = configurationDao.gameDatascriptDao.GetDataShopAdmissionBuys();
             foreach (Database.Configuration.DataShopAdmissionBuy data in dataShopAdmissionBuys)
             {
                 datas.Add(data.generalTypeCode, data);

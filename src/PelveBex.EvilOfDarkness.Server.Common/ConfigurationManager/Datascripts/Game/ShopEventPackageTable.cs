@@ -55,7 +55,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<Database.Configuration.DataShopEventPackage> dataShopEventPackages = configurationDao.gameDatasciprtDao.GetDataShopEventPackages();
+            IList<Database.Configuration.DataShopEventPackage> dataShopEventPackages = configurationDao.gameDatascriptDao.GetDataShopEventPackages();
             foreach (Database.Configuration.DataShopEventPackage data in dataShopEventPackages)
             {
                 datasByProductId.Add(data.productId, data);

@@ -32,7 +32,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<Database.Configuration.DataShopGachaGradeGroup> dataShopGachaGradeGroups = configurationDao.gameDatasciprtDao.GetDataShopGachaGradeGroups();
+            IList<Database.Configuration.DataShopGachaGradeGroup> dataShopGachaGradeGroups = configurationDao.gameDatascriptDao.GetDataShopGachaGradeGroups();
             foreach (Database.Configuration.DataShopGachaGradeGroup data in dataShopGachaGradeGroups)
             {
                 int key = data.gachaGradeGroupCode;

@@ -70,7 +70,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<Database.Configuration.DataShopGachaItemGroup> dataShopGachaItemGroups = configurationDao.gameDatasciprtDao.GetDataShopGachaItemGroups();
+            IList<Database.Configuration.DataShopGachaItemGroup> dataShopGachaItemGroups = configurationDao.gameDatascriptDao.GetDataShopGachaItemGroups();
             foreach (Database.Configuration.DataShopGachaItemGroup data in dataShopGachaItemGroups)
             {
                 eCharacterClass requiredClass = (eCharacterClass)System.Enum.Parse(typeof(eCharacterClass), data.requiredClass, true);

@@ -31,7 +31,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<Database.Configuration.DataShopGacha> dataShopGachas = configurationDao.gameDatasciprtDao.GetDataShopGachas();
+            IList<Database.Configuration.DataShopGacha> dataShopGachas = configurationDao.gameDatascriptDao.GetDataShopGachas();
             foreach (Database.Configuration.DataShopGacha data in dataShopGachas)
             {
                 datas.Add(data.generalTypeCode, data);

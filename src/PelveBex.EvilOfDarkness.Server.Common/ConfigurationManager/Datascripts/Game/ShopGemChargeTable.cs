@@ -56,7 +56,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<Database.Configuration.DataShopGemCharge> dataShopGemCharges = configurationDao.gameDatasciprtDao.GetDataShopGemCharges();
+            IList<Database.Configuration.DataShopGemCharge> dataShopGemCharges = configurationDao.gameDatascriptDao.GetDataShopGemCharges();
             foreach (Database.Configuration.DataShopGemCharge data in dataShopGemCharges)
             {
                 Debug.Assert(data != null);

@@ -31,7 +31,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         protected override void SetupDatas()
         {
-            IList<Database.Configuration.DataShopGoldExchange> dataShopGoldExchanges = configurationDao.gameDatasciprtDao.GetDataShopGoldExchanges();
+            IList<Database.Configuration.DataShopGoldExchange> dataShopGoldExchanges = configurationDao.gameDatascriptDao.GetDataShopGoldExchanges();
             foreach (Database.Configuration.DataShopGoldExchange data in dataShopGoldExchanges)
             {
                 datas.Add(data.generalTypeCode, data);

@@ -31,7 +31,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataShopGuild> dataList = this.configurationDao.gameDatasciprtDao.GetDataShopGuilds();
+			IList<DataShopGuild> dataList = this.configurationDao.gameDatascriptDao.GetDataShopGuilds();
 			foreach (DataShopGuild data in dataList)
 			{
 				Debug.Assert(data != null);

@@ -107,7 +107,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration {
 		}
 
 		protected override void SetupDatas() {
-			var datas = configurationDao.gameDatasciprtDao.GetDataShopLevelupPackages();
+			var datas = configurationDao.gameDatascriptDao.GetDataShopLevelupPackages();
             
 			foreach(DataShopLevelupPackage data in datas) {
 				var marketType = (eMarketType)data.marketType;

@@ -53,7 +53,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration {
 		}
 
 		protected override void SetupDatas() {
-			var datas = configurationDao.gameDatasciprtDao.GetDataShopPackages();
+			var datas = configurationDao.gameDatascriptDao.GetDataShopPackages();
             
 			foreach(DataShopPackage data in datas) {
 				var marketType = (eMarketType)data.marketType;

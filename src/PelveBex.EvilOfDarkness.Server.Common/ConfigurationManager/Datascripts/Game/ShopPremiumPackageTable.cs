@@ -122,7 +122,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataShopPremiumPackage> datas = configurationDao.gameDatasciprtDao.GetDataShopPremiumPackages();
+			IList<DataShopPremiumPackage> datas = configurationDao.gameDatascriptDao.GetDataShopPremiumPackages();
 
 			foreach( DataShopPremiumPackage data in datas ) {
 				eMarketType marketType = (eMarketType)data.marketType;

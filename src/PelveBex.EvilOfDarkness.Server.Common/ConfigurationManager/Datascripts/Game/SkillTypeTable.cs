@@ -43,7 +43,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		protected override void SetupDatas()
 		{
-			IList<DataSkillType> skillTypeDatas = configurationDao.gameDatasciprtDao.GetDataSkillTypes();
+			IList<DataSkillType> skillTypeDatas = configurationDao.gameDatascriptDao.GetDataSkillTypes();
 			foreach( DataSkillType dataSkillType in skillTypeDatas ) {
 				datas.Add( dataSkillType.skillCode, dataSkillType );
 			}

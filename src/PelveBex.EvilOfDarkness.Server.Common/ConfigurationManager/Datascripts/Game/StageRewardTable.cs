@@ -77,7 +77,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		void MakeDataStageRewardDic()
 		{
-			IList<DataStageReward> dataStageRewards = configurationDao.gameDatasciprtDao.GetDataStageRewards();
+			IList<DataStageReward> dataStageRewards = configurationDao.gameDatascriptDao.GetDataStageRewards();
 			foreach( DataStageReward dataStageReward in dataStageRewards ) {
 				if( normalRewardDatas.ContainsKey( dataStageReward.stageGeneralCode ) == false ) {
 					normalRewardDatas.Add( dataStageReward.stageGeneralCode, new StageReward() );
@@ -88,7 +88,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		void MakeEliteStageRewardDic()
 		{
-			IList<DataEliteStageReward> eliteRewards = configurationDao.gameDatasciprtDao.GetDataEliteStageRewards();
+			IList<DataEliteStageReward> eliteRewards = configurationDao.gameDatascriptDao.GetDataEliteStageRewards();
 			foreach( DataEliteStageReward eliteReward in eliteRewards ) {
 				if( eliteRewardDatas.ContainsKey( eliteReward.stageGeneralCode ) == false ) {
 					eliteRewardDatas.Add( eliteReward.stageGeneralCode, new StageReward() );
@@ -99,7 +99,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		void MakeRiftStageRewardDic()
 		{
-			IList<DataRiftStageReward> eliteRewards = configurationDao.gameDatasciprtDao.GetDataRiftStageRewards();
+			IList<DataRiftStageReward> eliteRewards = configurationDao.gameDatascriptDao.GetDataRiftStageRewards();
 			foreach( DataRiftStageReward eliteReward in eliteRewards ) {
 				if( riftRewardDatas.ContainsKey( eliteReward.stageGeneralCode ) == false ) {
 					riftRewardDatas.Add( eliteReward.stageGeneralCode, new StageReward() );
@@ -110,7 +110,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		void MakeTranscendenceStageRewardDic()
 		{
-			IList<DataTranscendentStageReward> eliteRewards = configurationDao.gameDatasciprtDao.GetDataTranscendentStagerewards();
+			IList<DataTranscendentStageReward> eliteRewards = configurationDao.gameDatascriptDao.GetDataTranscendentStagerewards();
 			foreach( DataTranscendentStageReward eliteReward in eliteRewards ) {
 				if( transcendenceRewardDatas.ContainsKey( eliteReward.stageGeneralCode ) == false ) {
 					transcendenceRewardDatas.Add( eliteReward.stageGeneralCode, new StageReward() );
@@ -121,7 +121,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		void MakeWeeklyStageRewardDic()
 		{
-			IList<DataWeeklyStageReward> eliteRewards = configurationDao.gameDatasciprtDao.GetDataWeeklyStageRewards();
+			IList<DataWeeklyStageReward> eliteRewards = configurationDao.gameDatascriptDao.GetDataWeeklyStageRewards();
 			foreach( DataWeeklyStageReward eliteReward in eliteRewards ) {
 				if( weeklyRewardDatas.ContainsKey( eliteReward.stageGeneralCode ) == false ) {
 					weeklyRewardDatas.Add( eliteReward.stageGeneralCode, new StageReward() );
@@ -132,7 +132,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
 		void MakeGuardianRaidRewardDic()
 		{
-			IList<DataGuardianRaidReward> eliteRewards = configurationDao.gameDatasciprtDao.GetDataGuardianRaidRewards();
+			IList<DataGuardianRaidReward> eliteRewards = configurationDao.gameDatascriptDao.GetDataGuardianRaidRewards();
 			foreach( DataGuardianRaidReward eliteReward in eliteRewards ) {
 				if( guardianRaidRewardDatas.ContainsKey( eliteReward.stageGeneralCode ) == false ) {
 					guardianRaidRewardDatas.Add( eliteReward.stageGeneralCode, new StageReward() );

@@ -75,7 +75,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
         //-------------------------------------------------------------------
         protected override void SetupDatas()
         {
-            IList<DataWeeklyStage> tables = configurationDao.gameDatasciprtDao.GetDataWeeklyStages();
+            IList<DataWeeklyStage> tables = configurationDao.gameDatascriptDao.GetDataWeeklyStages();
 
             foreach (var table in tables)
             {
