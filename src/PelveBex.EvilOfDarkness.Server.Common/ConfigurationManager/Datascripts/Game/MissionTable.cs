@@ -34,9 +34,9 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
 
         public DataMission[] GetByGroup(eMissionGroupHigh groupHigh, eMissionGroupMid groupMid, eMissionGroupLow groupLow)
         {
-            Group gourp = GetGroup(groupHigh, groupMid, groupLow);
+            Group group = GetGroup(groupHigh, groupMid, groupLow);
 
-            return gourp != null ? gourp.Datas : null;
+            return group != null ? group.Datas : null;
         }
 
         public DataMission[] GetByPeriodType(eMissionPeriodType periodType)
