@@ -61,9 +61,7 @@ namespace PelveBex.EvilOfDarkness.Server.Configuration
             if (datas == null) return null;
 
             var index = Utility.IndexInt.Last(datas.Count);
-            var data = datas[index];
-
-            return data;
+            return datas[index];
         }
 
         //-------------------------------------------------------------------
